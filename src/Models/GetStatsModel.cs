@@ -1,0 +1,102 @@
+using System;
+using System.Threading.Tasks;
+
+using Newtonsoft.Json;
+using Newtonsoft.Json.Linq;
+
+using System.Net.Http;
+
+namespace ObriLin.Models
+{
+	/// <summary>
+	/// Fetches the yearly overdose counts for one state and keeps the last parsed reply in
+	/// Response; Validate() reports whether that reply came from a successful status.
+	/// </summary>
+	public class GetStatsModel
+	{
+		bool _validateStatus;
+        JObject _json = null;
+
+		public JObject Response { get; set; }
+		private HttpClient _client = new HttpClient(new ModernHttpClient.NativeMessageHandler());
+		JObject _currentTask = null;
+
+		public GetStatsModel() {}
+
+		// Public function to call from the outside
+		public async Task<JObject> Execute()
+		{
+            try
+            {
+                // Any exception is swallowed here, so callers get null and must check Validate()
+                // before reading the result.
+                _currentTask = await GetStatsModelRESTAsync();
+            } catch(Exception)
+            {
+                
+            }
+
+			// Return JSON from REST API
+			return _currentTask;
+		}
+
+		// Return validation state based on HTTP response code
+		public bool Validate()
+		{
+			return _validateStatus;
+		}
+
+		// Get results from the API
+		public JObject GetResults()
+		{
+			return Response;
+		}
+
+		// The necessary REST call
+		private async Task<JObject> GetStatsModelRESTAsync()
+		{
+            try
+            {
+                // The format string has no placeholders, so this is the literal query for Kentucky
+                // rows for January.
+                var uri = new Uri(string.Format("https://data.cdc.gov/resource/a3uk-kgrx.json?state=KY&month=January", string.Empty));
+
+                // Replies over 256000 bytes make GetAsync throw; the catch below then leaves _json
+                // as it was, null on a first call.
+                _client.MaxResponseContentBufferSize = 256000;
+
+                HttpResponseMessage response = await _client.GetAsync(uri);
+                if (response.IsSuccessStatusCode)
+                {
+                    JArray respObj = JsonConvert.DeserializeObject<JArray>(await response.Content.ReadAsStringAsync());
+                    // The service returns a bare JSON array, so it is wrapped under "data"; the
+                    // view model reads that key.
+                    _json = new JObject(new JProperty("data", respObj));
+                    _validateStatus = true;
+                }
+                else
+                {
+                    _validateStatus = false;
+                }
+
+                // A 400 replaces any data with the reason phrase and status, so "data" is absent
+                // whenever Validate() is false.
+                if ((int)response.StatusCode == 400)
+                {
+                    _json = new JObject(
+                        new JProperty("Reason", response.ReasonPhrase),
+                        new JProperty("StatusCode", response.StatusCode)
+                    );
+                    _validateStatus = false;
+                }
+            }
+            catch (Exception)
+            {
+            }
+
+            // Stored so that GetResults() returns the same object as this call.
+            Response = _json;
+			return _json;
+		}
+	}
+}

@@ -6,6 +6,8 @@ using Newtonsoft.Json.Linq;
 
 using System.Net.Http;
 
+using ObriLin.Helpers;
+
 namespace ObriLin.Models
 {
 	/// <summary>
@@ -57,9 +59,9 @@ namespace ObriLin.Models
 		{
             try
             {
-                // The format string has no placeholders, so this is the literal query for Kentucky
-                // rows for January.
-                var uri = new Uri(string.Format("https://data.cdc.gov/resource/a3uk-kgrx.json?state=KY&month=January", string.Empty));
+                // Constants.RestUrl followed by Constants.StateUrl: the query for Kentucky rows for
+                // January. OBRILIN_REST_URL, when set, takes the place of RestUrl.
+                var uri = new Uri((Environment.GetEnvironmentVariable("OBRILIN_REST_URL") ?? Constants.RestUrl) + Constants.StateUrl);
 
                 // Replies over 256000 bytes make GetAsync throw; the catch below then leaves _json
                 // as it was, null on a first call.

@@ -1,4 +1,5 @@
 using System;
+using System.Net;
 using System.Threading.Tasks;
 
 using Newtonsoft.Json;
@@ -83,7 +84,7 @@ namespace ObriLin.Models
 
                 // A 400 replaces any data with the reason phrase and status, so "data" is absent
                 // whenever Validate() is false.
-                if ((int)response.StatusCode == 400)
+                if (response.StatusCode == HttpStatusCode.BadRequest)
                 {
                     _json = new JObject(
                         new JProperty("Reason", response.ReasonPhrase),

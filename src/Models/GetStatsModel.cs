@@ -22,7 +22,7 @@ namespace ObriLin.Models
 
 		public JObject Response { get; set; }
 		private HttpClient _client = new HttpClient(new ModernHttpClient.NativeMessageHandler());
-		JObject _currentTask = null;
+		JObject _currentResult = null;
 
 		public GetStatsModel() {}
 
@@ -33,14 +33,14 @@ namespace ObriLin.Models
             {
                 // Any exception is swallowed here, so callers get null and must check Validate()
                 // before reading the result.
-                _currentTask = await GetStatsModelRESTAsync();
+                _currentResult = await GetStatsModelRESTAsync();
             } catch(Exception)
             {
                 
             }
 
 			// Return JSON from REST API
-			return _currentTask;
+			return _currentResult;
 		}
 
 		// Return validation state based on HTTP response code

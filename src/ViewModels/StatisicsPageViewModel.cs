@@ -55,22 +55,22 @@ namespace ObriLin.ViewModels
             {
                     // "data" is only present when Validate() is true, so this lookup must stay
                     // inside the check.
-                    foreach (JToken country in stateData.GetResults()["data"])
+                    foreach (JToken row in stateData.GetResults()["data"])
                     { 
                         // Each label's suffix is one less than the year it shows, e.g. the 2017
                         // row goes to ODResultsLabel16. Years are compared as strings, and if
                         // several rows match, the last one wins.
-                        if ((string)country["indicator"] == "Number of Drug Overdose Deaths"  && (string)country["year"] == "2017")
+                        if ((string)row["indicator"] == "Number of Drug Overdose Deaths"  && (string)row["year"] == "2017")
                         {
-                            ODResultsLabel16 = country["data_value"].ToString();
+                            ODResultsLabel16 = row["data_value"].ToString();
                         }
-                        if ((string)country["indicator"] == "Number of Drug Overdose Deaths"  && (string)country["year"] == "2016")
+                        if ((string)row["indicator"] == "Number of Drug Overdose Deaths"  && (string)row["year"] == "2016")
                         {
-                            ODResultsLabel15 = country["data_value"].ToString();
+                            ODResultsLabel15 = row["data_value"].ToString();
                         }
-                        if ((string)country["indicator"] == "Number of Drug Overdose Deaths"  && (string)country["year"] == "2015")
+                        if ((string)row["indicator"] == "Number of Drug Overdose Deaths"  && (string)row["year"] == "2015")
                         {
-                            ODResultsLabel14 = country["data_value"].ToString();
+                            ODResultsLabel14 = row["data_value"].ToString();
                         }
                     }
             }
